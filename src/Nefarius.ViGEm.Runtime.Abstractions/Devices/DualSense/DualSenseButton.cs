@@ -3,7 +3,6 @@ namespace Nefarius.ViGEm.Runtime.Abstractions.Devices.DualSense;
 /// <summary>
 ///     The DualSense buttons, as bits of bytes 8 to 10 of the input report read as one little-endian number.
 /// </summary>
-[Flags]
 public enum DualSenseButton
 {
     Square = 1 << 4,
